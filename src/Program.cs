@@ -37,21 +37,21 @@ namespace Deputy
 
             if (!string.IsNullOrEmpty(widgetCommandLine))
             {
-                string[] WizardParamList = widgetCommandLine.Split(':');
-                if (WizardParamList.Count() == 2)
+                string[] widgetParams = widgetCommandLine.Split(':');
+                if (widgetParams.Count() == 2)
                 {
                     Thread t = new Thread(new ThreadStart(() =>
                     {
-                        switch (WizardParamList[0].ToLower())
+                        switch (widgetParams[0].ToLower())
                         {
                             case "turntable":
-                                new TurnTableLauncher(WizardParamList[1]);
+                                new TurnTableLauncher(widgetParams[1]);
                                 Environment.Exit(0);
                                 break;
                             case "wizard":
                                 System.Windows.Forms.Application.EnableVisualStyles();
                                 System.Windows.Forms.Application.SetCompatibleTextRenderingDefault(false);
-                                System.Windows.Forms.Application.Run(new WizardAnimationForm(WizardParamList[1]));
+                                System.Windows.Forms.Application.Run(new WizardAnimationForm(widgetParams[1]));
                                 break;
                             default:
                                 break;
