@@ -1,7 +1,6 @@
 using ServerPlugins;
 using System;
 using System.IO;
-using System.Linq;
 using System.Net;
 using System.Runtime.InteropServices;
 using System.Threading;
@@ -38,7 +37,7 @@ namespace Deputy
             if (!string.IsNullOrEmpty(widgetCommandLine))
             {
                 string[] widgetParams = widgetCommandLine.Split(':');
-                if (widgetParams.Count() == 2)
+                if (widgetParams.Length == 2)
                 {
                     Thread t = new Thread(new ThreadStart(() =>
                     {
