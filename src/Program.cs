@@ -39,7 +39,7 @@ namespace Deputy
                 string[] widgetParams = widgetCommandLine.Split(':');
                 if (widgetParams.Length == 2)
                 {
-                    Thread t = new Thread(new ThreadStart(() =>
+                    Thread t = new Thread(() =>
                     {
                         switch (widgetParams[0].ToLower())
                         {
@@ -55,14 +55,14 @@ namespace Deputy
                             default:
                                 break;
                         }
-                    }));
+                    });
                     t.SetApartmentState(ApartmentState.STA);
                     t.Start();
                 }
             }
             DeputyServer dServer = new DeputyServer();
-            var ip = File.Exists("bind_ip_debug.txt") ? System.Net.IPAddress.Any : System.Net.IPAddress.Loopback;
-            var server = new WebSocketSharp.Server.WebSocketServer(ip, listenPort);
+            var ip = File.Exists("bind_ip_debug.txt") ? IPAddress.Any : IPAddress.Loopback;
+            var server = new WebSocketServer(ip, listenPort);
             server.AddWebSocketService<WSRecorder>("/Recorder");
             server.AddWebSocketService<WSExplorer>("/Explorer");
             server.AddWebSocketService<WSEngine>("/Engine");
